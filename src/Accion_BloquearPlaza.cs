@@ -1,12 +1,10 @@
 using BD;
 using Modulo_GestionClientes;
 using Modulo_GestionPlazas.Clases;
-using Modulo_GestionPlazas.Clasificaciones;
 using PAComun;
 using PAComun.GestionPlazas;
 using PGNucleo;
 using PGNucleo.Clases.Areas.PGBuscador;
-using PGNucleo.Data;
 using System;
 using System.Linq;
 using System.Transactions;

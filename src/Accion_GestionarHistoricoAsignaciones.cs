@@ -3,7 +3,6 @@ using Modulo_GestionClientes;
 using PAComun.GestionPlazas;
 using PGNucleo;
 using PGNucleo.Clases.Areas.PGConfigInforme;
-using PGNucleo.Data;
 using System;
 using System.Data.Linq;
 using System.Linq;

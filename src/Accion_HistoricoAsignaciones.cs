@@ -4,7 +4,6 @@ using Modulo_GestionPlazas.Clases;
 using PAComun;
 using PGNucleo;
 using PGNucleo.Clases.Areas.PGBuscador;
-using PGNucleo.Controles.Informes.Resultado;
 
 namespace Modulo_GestionPlazas
 {

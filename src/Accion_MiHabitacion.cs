@@ -1,6 +1,5 @@
 using Modulo_GestionClientes;
 using Modulo_GestionPlazas.Clases;
-using PAComun.Apartados;
 using PGNucleo;
 
 namespace Modulo_GestionPlazas

@@ -289,7 +289,7 @@ namespace Modulo_GestionPlazas
                 return;
             if (PGMessageBox.Preguntar(Properties.Resources.ApartadoServicio_EliminarTurnoPreguntar, Properties.Resources.ApartadoServicio_ApartadoNombre))
             {
-                ((_DGVTurnos.CurrentRow.Tag as PLA_TurnoServicioPlaza).EliminarDeBD(ServicioPlazas.DC));
+                (_DGVTurnos.CurrentRow.Tag as PLA_TurnoServicioPlaza).EliminarDeBD(ServicioPlazas.DC);
                 _DGVTurnos.Rows.Remove(_DGVTurnos.CurrentRow);
             }
         }
@@ -377,7 +377,7 @@ namespace Modulo_GestionPlazas
                 return;
             if (PGMessageBox.Preguntar(Properties.Resources.FEntidad_ServicioPlazas_PreguntarEliminarMotivo, Properties.Resources.ModuloPlazas_ModuloNombre))
             {
-                ((_DGVMotivosAsignacion.CurrentRow.Tag as PLA_TipoMotivoAsignacion).EliminarDeBD(ServicioPlazas.DC));
+                (_DGVMotivosAsignacion.CurrentRow.Tag as PLA_TipoMotivoAsignacion).EliminarDeBD(ServicioPlazas.DC);
                 _DGVMotivosAsignacion.Rows.Remove(_DGVMotivosAsignacion.CurrentRow);
             }
         }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
-using Modulo_GestionClientes.Apartado_RegistroLlamadasClientes;
 using PGNucleo;
-using Modulo_GestionPlazas.Interfaces;
 using Modulo_GestionPlazas.Clases;
 
 namespace Modulo_GestionPlazas

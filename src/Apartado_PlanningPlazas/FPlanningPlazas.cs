@@ -20,6 +20,7 @@ using Modulo_GestionPlazas.Clases;
 
 namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
 {
+    using Modulo_GestionPlazas = global::Modulo_GestionPlazas;
     public class FPlanningPlazas : PGVentanaCliente, PGIFormulario
     {
         //-------------------------------------------

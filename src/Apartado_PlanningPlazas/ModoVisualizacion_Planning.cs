@@ -10,10 +10,6 @@ using System.Data;
 using System.Drawing;
 using PGNucleo.Clases.Areas.PGBuscador;
 using System.Data.Linq.SqlClient;
-using Modulo_GestionClientes.Apartado_Clientes;
-using PGNucleo.PGExportadorPlantillaWord;
-using PGNucleo.Imprimir;
-using PGNucleo.Propiedades;
 using Modulo_GestionPlazas.Clases;
 using static BD.PLA_TipoEstadoPlaza;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PGNucleo.Mensajes;
 using System.Linq;
 using BD;
 using PGNucleo;
