@@ -8,5 +8,5 @@ if ! mysqladmin ping --silent >/dev/null 2>&1; then
   for i in $(seq 30); do mysqladmin ping --silent >/dev/null 2>&1 && break; sleep 1; done
 fi
 mysql -uroot -e "CREATE USER IF NOT EXISTS 'plazas'@'localhost' IDENTIFIED BY 'plazas'; GRANT ALL ON *.* TO 'plazas'@'localhost';"
-export LANG=es_ES.UTF-8 MONO_IOMAP=all
+export LANG=es_ES.UTF-8 MONO_IOMAP=all DOTNET_CLI_UI_LANGUAGE=en
 xvfb-run -a dotnet test Modulo_GestionPlazas.slnx "$@"

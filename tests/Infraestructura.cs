@@ -140,9 +140,36 @@ namespace Modulo_GestionPlazas.Tests
                     f.DialogResult = DialogResult.Cancel;
                     f.Close();
                 }
-                else respuesta(f);
+                else
+                {
+                    try { respuesta(f); }
+                    catch (Exception ex)
+                    {
+                        lock (_Respuestas) Inesperados.Add("respuesta fallida en " + f.Text + ": " + ex.Message);
+                        f.Close();
+                    }
+                }
                 return;
             }
+        }
+
+        /// <summary>Presses the button of that name (or text) in the form.</summary>
+        public static void Pulsar(Control f, string boton)
+        {
+            var b = Buscar<Button>(f, x => x.Name == boton || x.Text == boton);
+            if (b == null) throw new InvalidOperationException("No hay botón " + boton + " en " + Textos(f));
+            b.PerformClick();
+        }
+
+        /// <summary>Queues the answer to a PGMessageBox: checks its text holds the given piece and presses the button.</summary>
+        public static void Mensaje(string contiene, string boton = "Aceptar")
+        {
+            Responder(f =>
+            {
+                Assert.Equal("PGMessageBox", f.Name);
+                if (contiene != null) Assert.Contains(contiene, Textos(f));
+                Pulsar(f, boton);
+            });
         }
 
         /// <summary>All the texts a form shows, to check a message.</summary>
