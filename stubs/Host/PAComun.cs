@@ -1,5 +1,5 @@
 // Stand-in for the shared PAComun parts the module calls: the place-change event sent to the server and the
-// search of patients of the SISINEN (Brimevex) integration, here a search of the persons of the database.
+// search of patients of the external patients integration, here a search of the persons of the database.
 using PGNucleo.Clases.Areas.PGBuscador;
 
 namespace PAComun.GestionPlazas
