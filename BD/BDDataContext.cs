@@ -97,7 +97,8 @@ namespace BD
         {
             int idPlaza = asignacion.IDPlaza, id = asignacion.ID;
             if (Solapadas(PLA_AsignacionPlazas.Where(a => a.IDPlaza == idPlaza && a.ID != id), asignacion.FechaInicio, asignacion.FechaFin,
-                    asignacion.MinutoInicio, asignacion.MinutoFin, asignacion.Dias).Any(a => a.IDPlaza == idPlaza && a != asignacion))
+                    asignacion.MinutoInicio, asignacion.MinutoFin, asignacion.Dias).Any(a => a.IDPlaza == idPlaza && a != asignacion
+                    && (asignacion.FechaFin == null || a.FechaInicio <= asignacion.FechaFin) && (a.FechaFin == null || a.FechaFin >= asignacion.FechaInicio)))
                 throw new InvalidOperationException("PLA_ASIGNACION_SOLAPADA: la plaza " + idPlaza + " ya tiene otra asignación en ese periodo.");
         }
 

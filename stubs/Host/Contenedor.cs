@@ -164,6 +164,8 @@ namespace PGNucleo.PGFContenedorCliente
                 }
             }
             Form ventana = (Form)Activator.CreateInstance(apartado.ClaseFormulario);
+            // La barra pregunta a la ventana de entidad por su entidad en cuanto se muestra la pestaña.
+            (ventana as PGVentanaEntidad)?.AbrirEntidad(null);
             MostrarEnPestana(ventana, apartado.Nombre);
             return ventana;
         }

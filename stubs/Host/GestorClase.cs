@@ -114,7 +114,10 @@ namespace PGNucleo
                 object valor = Convertir(c.Valor, p.PropertyType);
                 // Un campo vacío no cabe en una propiedad que no admite nulos: se deja como está.
                 if (valor == null && p.PropertyType.IsValueType && Nullable.GetUnderlyingType(p.PropertyType) == null) continue;
-                if (!Equals(p.GetValue(objeto, null), valor)) p.SetValue(objeto, valor, null);
+                if (Equals(p.GetValue(objeto, null), valor)) continue;
+                // Una clave ajena cuya entidad ya está puesta no se cambia por su ID: la entidad la pone el formulario.
+                try { p.SetValue(objeto, valor, null); }
+                catch (TargetInvocationException ex) when (ex.InnerException is System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException) { }
             }
         }
 
@@ -248,8 +251,8 @@ namespace PGNucleo
             switch (formato)
             {
                 case PGFormatoFecha.FechaLarga: return "ddd dd/MM/yyyy";
-                case PGFormatoFecha.FechaLargaHora:
-                case PGFormatoFecha.FechaLargaHoraMinuto: return "dd/MM/yyyy HH:mm";
+                case PGFormatoFecha.FechaLargaHora: return "dd/MM/yyyy HH'h'";
+                case PGFormatoFecha.FechaLargaHoraMinuto: return "dd/MM/yy HH:mm";
                 case PGFormatoFecha.Hora:
                 case PGFormatoFecha.HoraMinutos:
                 case PGFormatoFecha.dtpHora: return "HH:mm";

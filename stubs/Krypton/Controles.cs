@@ -69,5 +69,12 @@ namespace ComponentFactory.Krypton.Toolkit
         public PaletteEstado StateSelected { get; } = new PaletteEstado();
         public PaletteMode PaletteMode { get; set; }
         public bool HideOuterBorders { get; set; }
+
+        // As in the .NET grid, emptying the rows (also by clearing the columns) raises SelectionChanged; Mono's does not.
+        protected override void OnRowsRemoved(DataGridViewRowsRemovedEventArgs e)
+        {
+            base.OnRowsRemoved(e);
+            if (Rows.Count == 0 && e.RowCount > 0) OnSelectionChanged(System.EventArgs.Empty);
+        }
     }
 }
