@@ -141,14 +141,16 @@ namespace Modulo_GestionPlazas.Tests
                     f.Close();
                 }
                 else
-                {
-                    try { respuesta(f); }
-                    catch (Exception ex)
+                    // Run outside the timer's tick, so that a dialog the answer opens is answered in turn.
+                    f.BeginInvoke(new Action(() =>
                     {
-                        lock (_Respuestas) Inesperados.Add("respuesta fallida en " + f.Text + ": " + ex.Message);
-                        f.Close();
-                    }
-                }
+                        try { respuesta(f); }
+                        catch (Exception ex)
+                        {
+                            lock (_Respuestas) Inesperados.Add("respuesta fallida en " + f.Text + ": " + ex.Message);
+                            f.Close();
+                        }
+                    }));
                 return;
             }
         }
