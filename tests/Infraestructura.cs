@@ -38,7 +38,6 @@ namespace Modulo_GestionPlazas.Tests
                 cadena.Database = nombre;
                 _Cadena = cadena.ConnectionString;
                 BD.BDDataContext.CadenaConexion = _Cadena;
-                AppDomain.CurrentDomain.ProcessExit += (s, e) => Sql("DROP DATABASE " + nombre);
             }
         }
 
