@@ -97,21 +97,20 @@ namespace BD
         {
             int idPlaza = asignacion.IDPlaza, id = asignacion.ID;
             if (Solapadas(PLA_AsignacionPlazas.Where(a => a.IDPlaza == idPlaza && a.ID != id), asignacion.FechaInicio, asignacion.FechaFin,
-                    asignacion.MinutoInicio, asignacion.MinutoFin, asignacion.Dias).Any(a => a.IDPlaza == idPlaza && a != asignacion
-                    && (asignacion.FechaFin == null || a.FechaInicio <= asignacion.FechaFin) && (a.FechaFin == null || a.FechaFin >= asignacion.FechaInicio)))
+                    asignacion.MinutoInicio, asignacion.MinutoFin, asignacion.Dias).Any(a => a.IDPlaza == idPlaza))
                 throw new InvalidOperationException("PLA_ASIGNACION_SOLAPADA: la plaza " + idPlaza + " ya tiene otra asignación en ese periodo.");
         }
 
         /// <summary>
         /// Asignaciones de la consulta que coinciden con el periodo: fechas (fin vacío = abierto), minutos
         /// (vacíos = todo el día; los rangos que solo se tocan no coinciden) y, si se dan, algún día de la semana.
+        /// Se comparan los valores en memoria, con los cambios de este contexto aún sin guardar.
         /// </summary>
         internal List<PLA_AsignacionPlaza> Solapadas(IQueryable<PLA_AsignacionPlaza> consulta, DateTime fechaInicio, DateTime? fechaFin, int? minutoInicio, int? minutoFin, bool[] dias)
         {
-            if (fechaFin.HasValue) consulta = consulta.Where(a => a.FechaInicio <= fechaFin.Value);
-            consulta = consulta.Where(a => a.FechaFin == null || a.FechaFin >= fechaInicio);
             int ini = minutoInicio ?? 0, fin = minutoFin ?? 24 * 60;
-            return consulta.ToList().Where(a => (a.MinutoInicio ?? 0) < fin && ini < (a.MinutoFin ?? 24 * 60)
+            return consulta.ToList().Where(a => (fechaFin == null || a.FechaInicio <= fechaFin) && (a.FechaFin == null || a.FechaFin >= fechaInicio)
+                && (a.MinutoInicio ?? 0) < fin && ini < (a.MinutoFin ?? 24 * 60)
                 && (dias == null || Enumerable.Range(0, 7).Any(d => dias[d] && a.Dias[d]))).ToList();
         }
     }
