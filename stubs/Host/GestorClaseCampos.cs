@@ -173,17 +173,10 @@ namespace PGNucleo
             return lista == null ? Enumerable.Empty<Elemento>() : lista.Cast<object>().Select(o => new Elemento { Objeto = o, Texto = Convert.ToString(LeerMiembro(o, displayMember)) }).ToList();
         }
 
-        public class CampoCombo : Campo
+        /// <summary>Campo que elige entre los elementos de un origen de datos: el combo y la lista de marcas.</summary>
+        public abstract class CampoLista : Campo
         {
-            readonly ComboBox _Combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
-
-            public CampoCombo()
-            {
-                ControlValor = _Combo;
-                _Combo.SelectedIndexChanged += (s, e) => Cambiado();
-            }
-
-            public CampoCombo(string etiqueta, string nombre, string textoAyuda, IEnumerable lista, string displayMember, string valueMember, bool enOrigenDatos) : this()
+            protected void Iniciar(string etiqueta, string nombre, string textoAyuda, IEnumerable lista, string displayMember, string valueMember, bool enOrigenDatos)
             {
                 Etiqueta = etiqueta;
                 Nombre = nombre;
@@ -200,8 +193,32 @@ namespace PGNucleo
             {
                 DisplayMember = displayMember;
                 ValueMember = valueMember;
+                Rellenar(Elementos(lista, displayMember).ToArray());
+            }
+
+            /// <summary>Pone los elementos en el control.</summary>
+            protected abstract void Rellenar(object[] elementos);
+        }
+
+        public class CampoCombo : CampoLista
+        {
+            readonly ComboBox _Combo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+
+            public CampoCombo()
+            {
+                ControlValor = _Combo;
+                _Combo.SelectedIndexChanged += (s, e) => Cambiado();
+            }
+
+            public CampoCombo(string etiqueta, string nombre, string textoAyuda, IEnumerable lista, string displayMember, string valueMember, bool enOrigenDatos) : this()
+            {
+                Iniciar(etiqueta, nombre, textoAyuda, lista, displayMember, valueMember, enOrigenDatos);
+            }
+
+            protected override void Rellenar(object[] elementos)
+            {
                 _Combo.Items.Clear();
-                _Combo.Items.AddRange(Elementos(lista, displayMember).ToArray());
+                _Combo.Items.AddRange(elementos);
             }
 
             /// <summary>El valor del elemento elegido; null sin elección. Al escribir se elige el primer elemento de ese valor.</summary>
@@ -216,7 +233,7 @@ namespace PGNucleo
             }
         }
 
-        public class CampoComboCheck : Campo
+        public class CampoComboCheck : CampoLista
         {
             readonly CheckedListBox _Lista = new CheckedListBox { CheckOnClick = true, IntegralHeight = false };
 
@@ -229,22 +246,13 @@ namespace PGNucleo
 
             public CampoComboCheck(string etiqueta, string nombre, string textoAyuda, IEnumerable lista, string displayMember, string valueMember, bool enOrigenDatos) : this()
             {
-                Etiqueta = etiqueta;
-                Nombre = nombre;
-                TextoAyuda = textoAyuda;
-                EnOrigenDatos = enOrigenDatos;
-                SetDataSource(lista, displayMember, valueMember);
+                Iniciar(etiqueta, nombre, textoAyuda, lista, displayMember, valueMember, enOrigenDatos);
             }
 
-            public string DisplayMember { get; set; }
-            public string ValueMember { get; set; }
-
-            public void SetDataSource(IEnumerable lista, string displayMember, string valueMember)
+            protected override void Rellenar(object[] elementos)
             {
-                DisplayMember = displayMember;
-                ValueMember = valueMember;
                 _Lista.Items.Clear();
-                _Lista.Items.AddRange(Elementos(lista, displayMember).ToArray());
+                _Lista.Items.AddRange(elementos);
                 Gestor?.Reorganizar();
             }
 
