@@ -408,9 +408,10 @@ namespace Modulo_GestionPlazas
             else if (modo.PermiteRangoHorario == true)
             {
                 // Both ends of the hour range are stored as minutes from midnight. For example,
-                // 09:15 becomes 555.
+                // 09:15 becomes 555. As in the planning, an end of 00:00 is stored as 1440.
                 _Asignacion.MinutoInicio = ((PGRangoFecha)gc["RangoHorario"].Valor).Desde.Value.Hour * 60 + ((PGRangoFecha)gc["RangoHorario"].Valor).Desde.Value.Minute;
                 _Asignacion.MinutoFin = ((PGRangoFecha)gc["RangoHorario"].Valor).Hasta.Value.Hour * 60 + ((PGRangoFecha)gc["RangoHorario"].Valor).Hasta.Value.Minute;
+                if (_Asignacion.MinutoFin == 0) _Asignacion.MinutoFin = 24 * 60;
             }
 
             try
@@ -614,9 +615,9 @@ namespace Modulo_GestionPlazas
                 estados = _DC.PLA_TipoEstadoPlazas.Where(x => x.ID != 3).ToList();
 
                 if (!_Servicio.Ocupable)
-                    estados.RemoveAll(x => x.ID != 2);
+                    estados.RemoveAll(x => x.ID == 2);
                 if (!_Servicio.Reservable)
-                    estados.RemoveAll(x => x.ID != 1);
+                    estados.RemoveAll(x => x.ID == 1);
             }
 
             cmbEstados.SetDataSource(estados, "Nombre", "ID");

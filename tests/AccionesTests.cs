@@ -105,6 +105,8 @@ namespace Modulo_GestionPlazas.Tests
         public void AsignarPlaza_UnaFilaPorPlaza_NiegaPeriodoSolapadoDelCliente()
         {
             var plazas = Servicio("Asignar", 3, out int servicio);
+            // By hours and not occupiable: the only state offered is the reservation.
+            BaseDatos.Sql("UPDATE PLA_ServicioPlaza SET IDTipoAsistencia = -3, Ocupable = 0 WHERE ID = @p0", servicio);
             int cliente = Cliente("Ana");
             Asignacion(plazas[2], cliente, 2, 20, 30);
             UI.Ejecutar(() =>
@@ -115,6 +117,7 @@ namespace Modulo_GestionPlazas.Tests
                     UI.Responder(g =>
                     {
                         Gestor(g)["RangoFecha"].Valor = new PGRangoFecha(Hoy, Hoy.AddDays(25));
+                        Gestor(g)["RangoHorario"].Valor = new PGRangoFecha(Hoy.AddHours(20), Hoy);
                         UI.Mensaje("mismas fechas");
                         Luego(g, () =>
                         {
@@ -126,7 +129,7 @@ namespace Modulo_GestionPlazas.Tests
                 });
                 Ejecutar<Accion_AsignarPlaza>(cliente);
             });
-            Assert.Equal("0:0-10 1:0-10", Filas(plazas, "IDCliente=@p0 AND IDTipoEstadoPlaza=1", cliente));
+            Assert.Equal("0:0-10 1:0-10", Filas(plazas, "IDCliente=@p0 AND IDTipoEstadoPlaza=1 AND MinutoInicio=1200 AND MinutoFin=1440", cliente));
         }
 
         [Fact]

@@ -152,7 +152,7 @@ namespace Modulo_GestionPlazas.Tests
         [InlineData(-3, false, 24, "0h", 540, 660, "9,10")]           // a day of hours
         [InlineData(-4, false, 48, "0:00", 540, 570, "18")]           // of half hours
         [InlineData(-5, false, 96, "0:00", 540, 555, "36")]           // of quarter hours
-        [InlineData(-6, false, 62, "Mañana", 900, 1320, "1")]         // a month of shifts
+        [InlineData(-6, false, 62, "Mañana", 930, 1320, "1")]         // a month of shifts; the assignment starts at no shift's start
         public void LasColumnasSonLasDelModoDeAsistencia(int tipo, bool calendario, int columnas, string primera, int? minInicio, int? minFin, string ocupadas)
         {
             int? idCalendario = null;
@@ -217,6 +217,9 @@ namespace Modulo_GestionPlazas.Tests
             {
                 Dialogo(d =>
                 {
+                    // The client is obligatory: without it the dialog stays open with the field marked.
+                    UI.Pulsar(d, "BotonAceptar");
+                    Assert.True(d.Visible && UI.Buscar<GestorClase>(d)["IDCliente"].Error != null);
                     ElegirCliente(d, "Luis Asignado");
                     var g = UI.Buscar<GestorClase>(d);
                     g["RangoHorario"].Valor = new PGRangoFecha(DateTime.Today.AddMinutes(570), DateTime.Today.AddHours(10));
@@ -349,6 +352,10 @@ namespace Modulo_GestionPlazas.Tests
                 Asignacion(s, "P2", cli, 2, Marzo.AddDays(20), Marzo.AddDays(20));
                 Barra(c, "Actualizar");
                 Assert.Equal("20", Ocupadas(f, 1));
+                // In the grid view no place is selected: New warns instead of assigning.
+                UI.Buscar<RadioButton>(f, r => r.Text == "Rejilla").PerformClick();
+                UI.Mensaje("no tiene plazas");
+                Barra(c, "Nuevo");
             });
         }
     }

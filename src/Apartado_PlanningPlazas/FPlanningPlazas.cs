@@ -493,9 +493,9 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
             // load lookup lists and to insert the assignment.
             BDDataContext contexto = new BDDataContext();
             PLA_AsignacionPlaza bdAsignacion = new PLA_AsignacionPlaza();
-            // Asignar only makes sense from the planning view. The cast yields null in the grid
+            // Asignar only makes sense from the planning view: PlazaActual is null in the grid
             // view. The new assignment needs a selected place and a selected cell date.
-            PLA_Plaza bdPlaza = (_ControlBusqueda.ModoVisualizacionActual as ModoVisualizacion_Planning).PlazaSeleccionada;
+            PLA_Plaza bdPlaza = PlazaActual;
             if (bdPlaza == null)
             {
                 PGMessageBox.Avisar(Modulo_GestionPlazas.Properties.Resources.FPlanningPlazas_ElServicioSeleccionadoNoTienePlazasAsignadas);
@@ -881,6 +881,7 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
             // The dialog's control is the GestorClase built in GestionarAsignacion. Its fields are
             // looked up by the names "RangoFecha" and "RangoHorario" given there.
             PGNucleo.GestorClase GestorPropiedades = ((PGNucleo.PGDialogoModal)sender).Control as PGNucleo.GestorClase;
+            if (!GestorPropiedades.ValidarCampos()) return false;
             GestorPropiedades.LeerDatosDeControles();
 
             // Comprobar si el rango elegido es válido

@@ -306,8 +306,8 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
                                         cell.ToolTipText += "\n- " + Properties.Resources.ApartadoServicio_Turno + ": ";
                                         // In shift mode, the shift name is looked up from the
                                         // assignment's start minute, so MinutoInicio must hold a
-                                        // value here.
-                                        cell.ToolTipText += (modoAsistencia as ModoAsistencia_Turnos).TurnoDeMinuto((int)r["MinutoInicio"]).Nombre + " (" + r["TextoRangoHorario"] + ")";
+                                        // value here. A minute that is no shift's start gives no name.
+                                        cell.ToolTipText += (modoAsistencia as ModoAsistencia_Turnos).TurnoDeMinuto((int)r["MinutoInicio"])?.Nombre + " (" + r["TextoRangoHorario"] + ")";
                                     }
                                     else if (modoAsistencia.PermiteRangoHorario)
                                     {
