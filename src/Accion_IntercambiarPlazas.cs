@@ -226,9 +226,10 @@ namespace Modulo_GestionPlazas
                             // committed.
                             ent.DC.SubmitChanges();
                             trans.Complete();
-
-                            PGMessageBox.Informar(Properties.Resources.Acciones_Apartado_ElIntercambioDePlazasSeHaRealizadoCorrectamente, Properties.Resources.ModuloPlazas_AccionIntercambioPlazas);
                         }
+
+                        // The success is told once the scope is disposed, that is, committed.
+                        PGMessageBox.Informar(Properties.Resources.Acciones_Apartado_ElIntercambioDePlazasSeHaRealizadoCorrectamente, Properties.Resources.ModuloPlazas_AccionIntercambioPlazas);
 
                         /* Enviamos el evento de cambio de Plaza al servidor */
                         ContenedorCliente.EnviarEventoAlServidor(new PGEvento_CambioPlaza());

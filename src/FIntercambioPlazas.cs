@@ -193,15 +193,16 @@ namespace Modulo_GestionPlazas
                 (DateTime)_GCFecha["Fecha"].Valor, _AsignacionOrigen.FechaFin,
                 _AsignacionOrigen.MinutoInicio, _AsignacionOrigen.MinutoFin);
 
-            _PlazaDestino = _AsignacionOrigen.PLA_Plaza.PLA_TipoPlaza.PLA_ServicioPlaza.BuscarPlaza(vIDPlaza.Value);
+            var vPlaza = _AsignacionOrigen.PLA_Plaza.PLA_TipoPlaza.PLA_ServicioPlaza.BuscarPlaza(vIDPlaza.Value);
             // The destination is resolved through the origin's service, so a space outside that
             // service leaves the selection unchanged and the form still shows the previous
             // destination.
-            if (_PlazaDestino == null) return;
+            if (vPlaza == null) return;
+            _PlazaDestino = vPlaza;
 
             // PLA_PlazaAsignada yields 0 when the destination space has no overlapping assignment;
-            // in that case AsignacionDestino keeps whatever it held before, so it is only
-            // meaningful when a search found an occupant.
+            // AsignacionDestino is then cleared, so it always belongs to the space now chosen.
+            _AsignacionDestino = null;
             if (idAsignacion != 0)
             {
                 _AsignacionDestino = _PlazaDestino.PLA_AsignacionPlazas.FirstOrDefault(x => x.ID == idAsignacion.Value);

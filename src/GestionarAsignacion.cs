@@ -32,6 +32,7 @@ namespace Modulo_GestionPlazas
         bool _EsBloqueo;
         List<PLA_Plaza> _PlazasSeleccionadas;
         bool _EsNuevo;
+        PLA_ServicioPlaza _ServicioValoresPorDefecto;
 
         /// <summary>
         /// Returns true only when the assignment rows have been saved.
@@ -221,10 +222,12 @@ namespace Modulo_GestionPlazas
             // Calcular modo
             var modo = ModoAsistencia.DeTipoAsistencia((PLA_TipoAsistencia.EnumTipoSistema)_Servicio.IDTipoAsistencia, _Servicio.ID);
 
-            // Defaults are written only for new assignments, and every visit to this step writes
-            // them again; on an edit the stored values are shown.
-            if (_EsNuevo)
+            // Defaults are written only for new assignments, on the first visit to this step and
+            // after the service changes; coming back keeps what was entered, and on an edit the
+            // stored values are shown.
+            if (_EsNuevo && _ServicioValoresPorDefecto != _Servicio)
             {
+                _ServicioValoresPorDefecto = _Servicio;
                 // The start date comes from the attendance mode's own adjustment of today, and the
                 // end date starts out equal to it.
                 _Asignacion.FechaInicio = modo.AjustarFecha(DateTime.Now.Date);
@@ -504,7 +507,7 @@ namespace Modulo_GestionPlazas
             // added first, so the user can still keep it.
             if (!_EsNuevo)
                 if (!plazas.Contains(_Asignacion.PLA_Plaza.ID)) 
-                    InsertarFilaPlaza(dgvPlazas, _Asignacion.PLA_Plaza, _PlazasSeleccionadas[0].ID == _Asignacion.PLA_Plaza.ID);
+                    InsertarFilaPlaza(dgvPlazas, _Asignacion.PLA_Plaza, _PlazasSeleccionadas.Contains(_Asignacion.PLA_Plaza));
 
             foreach (var idPlaza in plazas)
             {
@@ -703,6 +706,10 @@ namespace Modulo_GestionPlazas
             {
                 if (_EsNuevo)
                 {  
+                    // Copies queued by an earlier Finish whose save failed are taken back, so each
+                    // place gets one row.
+                    foreach (var asig in _ListaAsignaciones.Where(x => x != _Asignacion)) _DC.PLA_AsignacionPlazas.DeleteOnSubmit(asig);
+                    _ListaAsignaciones.Clear();
                     var primero = true;
                     // Only the first selected place reuses _Asignacion itself; each further place
                     // gets a copy, so a new request with three places inserts three rows that
@@ -735,8 +742,7 @@ namespace Modulo_GestionPlazas
                     // only given its new place and handed back to the caller in a one-item list.
                     _Asignacion.PLA_Plaza = _PlazasSeleccionadas.First();
                     // The list is a field that lives as long as this object, so it is cleared
-                    // before the edited assignment is added; the new-assignment branch adds to it
-                    // without clearing.
+                    // before the edited assignment is added, as in the new-assignment branch.
                     _ListaAsignaciones.Clear();
                     _ListaAsignaciones.Add(_Asignacion);
                 }

@@ -122,7 +122,18 @@ namespace Modulo_GestionPlazas.Tests
                         Luego(g, () =>
                         {
                             UI.Pulsar(g, "BotonSiguiente");
-                            Vigencia(0, 10, Plazas(new[] { plazas[0], plazas[1] }, Finalizar("creado correctamente")))(g);
+                            Vigencia(0, 10, Plazas(new[] { plazas[0], plazas[1] }, h =>
+                            {
+                                // Another station takes the second place meanwhile: the save fails; once it is freed, Finish saves one row a place.
+                                int otra = Asignacion(plazas[1], null, 3, 5, 5);
+                                UI.Mensaje("Error asignando");
+                                Luego(h, () =>
+                                {
+                                    UI.Pulsar(h, "BotonSiguiente");
+                                    BaseDatos.Sql("DELETE FROM PLA_AsignacionPlaza WHERE ID = @p0", otra);
+                                    Finalizar("creado correctamente")(h);
+                                });
+                            }))(g);
                         });
                     });
                     Pulsar(f, "BotonSiguiente");
@@ -168,7 +179,14 @@ namespace Modulo_GestionPlazas.Tests
                 {
                     var rejilla = UI.Buscar<DataGridView>(f);
                     rejilla.CurrentCell = rejilla[0, 0];
-                    UI.Responder(Vigencia(3, 4, Plazas(new[] { plazas[1] }, Finalizar("bloqueo se ha modificado"))));
+                    // No place ticked is refused; back to the dates and on again, the places show anew.
+                    UI.Responder(Vigencia(3, 4, g => Plazas(new int[0], m =>
+                    {
+                        Assert.Contains("al menos una plaza", UI.Textos(m));
+                        UI.Pulsar(m, "Aceptar");
+                        UI.Responder(Vigencia(3, 4, Plazas(new[] { plazas[1] }, Finalizar("bloqueo se ha modificado"))));
+                        Pulsar(g, "BotonAtras");
+                    })(g)));
                     Luego(f, () =>
                     {
                         UI.Pulsar(f, "BotonEditar");
@@ -231,8 +249,9 @@ namespace Modulo_GestionPlazas.Tests
         }
 
         /// <summary>Swaps from day 5 the client's assignment to the place, through the action's search and dialog; before
-        /// that, with refusals, tries a date before the assignment and no destination.</summary>
-        static void Intercambiar(int cliente, int asignacion, int plaza, string mensaje, bool negativas = false)
+        /// that, with refusals, tries a date before the assignment and no destination; with antes, picks that place first.
+        /// alAvisar runs when the closing message shows.</summary>
+        static void Intercambiar(int cliente, int asignacion, int plaza, string mensaje, bool negativas = false, int? antes = null, Action alAvisar = null)
         {
             UI.Responder(f => Elegir(f, "IDAsignacionPlaza", asignacion));
             UI.Responder(f => Luego(f, () =>
@@ -250,9 +269,17 @@ namespace Modulo_GestionPlazas.Tests
                     UI.Mensaje("ninguna plaza");
                     UI.Pulsar(f, "BotonAceptar");
                 }
-                UI.Responder(g => Elegir(g, "IDPlaza", plaza));
-                ((GestorClase.CampoBoton)Gestor(f, "_GCPlazaDestino")["BuscarPlazas"]).Pulsar();
-                UI.Mensaje(mensaje);
+                foreach (int p in new[] { antes, plaza }.OfType<int>())
+                {
+                    UI.Responder(g => Elegir(g, "IDPlaza", p));
+                    ((GestorClase.CampoBoton)Gestor(f, "_GCPlazaDestino")["BuscarPlazas"]).Pulsar();
+                }
+                UI.Responder(m =>
+                {
+                    alAvisar?.Invoke();
+                    Assert.Contains(mensaje, UI.Textos(m));
+                    UI.Pulsar(m, "Aceptar");
+                });
                 UI.Pulsar(f, "BotonAceptar");
             }));
             Ejecutar<Accion_IntercambiarPlazas>(cliente);
@@ -267,13 +294,19 @@ namespace Modulo_GestionPlazas.Tests
         [InlineData(5, 5, "1:5-20", "0:5-30")]                      // both moved (through a temporary place)
         public void IntercambiarPlazas_CasosDelIntercambio(int origen, int? destino, string filasA, string filasB)
         {
-            var plazas = Servicio("Intercambio", 2, out _);
-            int a = Cliente("Dora"), b = Cliente("Elena");
+            var plazas = Servicio("Intercambio", 3, out _);
+            int a = Cliente("Dora"), b = Cliente("Elena"), c = Cliente("Flor");
             int asignacion = Asignacion(plazas[0], a, 2, origen, 20);
             if (destino != null) Asignacion(plazas[1], b, 2, destino.Value, 30);
-            UI.Ejecutar(() => Intercambiar(a, asignacion, plazas[1], "correctamente"));
+            // The place of the third client is picked first and then left for the free or B's place.
+            Asignacion(plazas[2], c, 2, 0, 40);
+            string alAvisar = null;
+            UI.Ejecutar(() => Intercambiar(a, asignacion, plazas[1], "correctamente", antes: plazas[2], alAvisar: () => alAvisar = Filas(plazas, "IDCliente=@p0", a)));
+            // The success is told once the swap is saved.
+            Assert.Equal(filasA, alAvisar);
             Assert.Equal(filasA, Filas(plazas, "IDCliente=@p0", a));
             Assert.Equal(filasB, Filas(plazas, "IDCliente=@p0", b));
+            Assert.Equal("2:0-40", Filas(plazas, "IDCliente=@p0", c));
         }
 
         [Fact]

@@ -25,20 +25,26 @@ namespace Modulo_GestionPlazas.Tests
             lock (_Bloqueo)
             {
                 if (_Cadena != null) return;
-                var baseCadena = Environment.GetEnvironmentVariable("PLAZAS_BD") ?? "Server=localhost;User ID=plazas;Password=plazas";
-                var nombre = "plazas_test_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-                var cadena = new MySqlConnectionStringBuilder(baseCadena) { Database = "", AllowUserVariables = true };
-                using (var cn = new MySqlConnection(cadena.ConnectionString))
-                {
-                    cn.Open();
-                    Ejecutar(cn, "CREATE DATABASE " + nombre + " CHARACTER SET utf8mb4");
-                    cn.ChangeDatabase(nombre);
-                    Ejecutar(cn, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Esquema.sql")));
-                }
-                cadena.Database = nombre;
-                _Cadena = cadena.ConnectionString;
+                _Cadena = Nueva();
                 BD.BDDataContext.CadenaConexion = _Cadena;
             }
+        }
+
+        /// <summary>A new database with the schema and none of the tests' rows; returns its connection string.</summary>
+        public static string Nueva()
+        {
+            var baseCadena = Environment.GetEnvironmentVariable("PLAZAS_BD") ?? "Server=localhost;User ID=plazas;Password=plazas";
+            var nombre = "plazas_test_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var cadena = new MySqlConnectionStringBuilder(baseCadena) { Database = "", AllowUserVariables = true };
+            using (var cn = new MySqlConnection(cadena.ConnectionString))
+            {
+                cn.Open();
+                Ejecutar(cn, "CREATE DATABASE " + nombre + " CHARACTER SET utf8mb4");
+                cn.ChangeDatabase(nombre);
+                Ejecutar(cn, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Esquema.sql")));
+            }
+            cadena.Database = nombre;
+            return cadena.ConnectionString;
         }
 
         static void Ejecutar(MySqlConnection cn, string sql)

@@ -146,6 +146,27 @@ namespace Modulo_GestionPlazas.Tests
             });
         }
 
+        [Fact]
+        public void SinNingunServicioAbreYPideUnServicio()
+        {
+            string cadena = BD.BDDataContext.CadenaConexion;
+            BD.BDDataContext.CadenaConexion = BaseDatos.Nueva();
+            try
+            {
+                UI.Ejecutar(() =>
+                {
+                    using (var c = new PGFContenedorCliente(new Modulo_GestionPlazas()))
+                    {
+                        c.Show();
+                        Form f = c.AbrirApartado(7004);
+                        UI.Mensaje("debe seleccionar un servicio");
+                        UI.Pulsar(f, "_BBuscar");
+                    }
+                });
+            }
+            finally { BD.BDDataContext.CadenaConexion = cadena; }
+        }
+
         [Theory]
         [InlineData(-1, false, 12, "ene", null, null, "2")]           // a year of months
         [InlineData(-2, true, 2, "01-mar", null, null, "0")]          // only the calendar's days (1 and 15 March)
@@ -187,6 +208,10 @@ namespace Modulo_GestionPlazas.Tests
                 UI.Pulsar(f, "<");
                 Assert.Contains("marzo", Cabecera(f));
                 Assert.Equal("", Ocupadas(f, 1));
+                // With the service cleared the step searches, and the search asks for a service.
+                UI.Buscar<GestorClase>(f, x => x.Name == "_GestorClase")[0].Valor = null;
+                UI.Mensaje("debe seleccionar un servicio");
+                UI.Pulsar(f, ">");
             });
         }
 
@@ -255,6 +280,13 @@ namespace Modulo_GestionPlazas.Tests
                 Menu(f, 0, 6, "Bloquear plaza");
                 Assert.Equal(1L, BaseDatos.Contar("PLA_AsignacionPlaza WHERE IDPlaza = @p0 AND IDCliente IS NULL AND IDTipoEstadoPlaza = 3 AND FechaInicio = @p1", Plaza(s, "P1"), Marzo.AddDays(6)));
                 Assert.Contains("Bloqueada", Rejilla(f)[6, 0].Value.ToString());
+
+                // The service cleared but not searched: the block still takes the searched service's mode; the refresh then asks for a service.
+                UI.Buscar<GestorClase>(f, x => x.Name == "_GestorClase")[0].Valor = null;
+                Dialogo(d => UI.Pulsar(d, "BotonAceptar"));
+                UI.Mensaje("debe seleccionar un servicio");
+                Menu(f, 1, 8, "Bloquear plaza");
+                Assert.Equal(1L, BaseDatos.Contar("PLA_AsignacionPlaza WHERE IDPlaza = @p0 AND IDTipoEstadoPlaza = 3 AND FechaInicio = @p1", Plaza(s, "P2"), Marzo.AddDays(8)));
             });
         }
 

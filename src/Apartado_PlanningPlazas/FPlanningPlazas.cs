@@ -439,11 +439,13 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
         private void AvanzarIntervalo(int avance)
         {
             // The current control values are read first, so the step starts from the date on
-            // screen. The new date is written back before searching.
+            // screen. The new date is written back before searching. With no service chosen the
+            // date stays, and the search asks for a service.
             _ControlBusqueda.LeerConfiguracion(_ConfigBusqueda);
             ModoAsistencia modoAsistencia = ModoAsistenciaActual;
             PGCampoBusqueda cBusqueda = _ConfigBusqueda.CamposBusqueda.First(c => c.Campo == "FechaInicio");
-            cBusqueda.Valor = modoAsistencia.AvanzarIntervalo((DateTime)cBusqueda.Valor, avance);
+            if (modoAsistencia != null)
+                cBusqueda.Valor = modoAsistencia.AvanzarIntervalo((DateTime)cBusqueda.Valor, avance);
 
             _ControlBusqueda.EscribirValoresBusqueda(_ConfigBusqueda);
             Buscar();
@@ -504,7 +506,8 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
 
             DateTime fechaCelda = (_ControlBusqueda.ModoVisualizacionActual as ModoVisualizacion_Planning).FechaSeleccionada.Value;
 
-            ModoAsistencia modoAsistencia = ModoAsistenciaActual;
+            // The mode is the searched service's, whose places the planning shows, not the combo's.
+            ModoAsistencia modoAsistencia = ModoAsistencia.DeTipoAsistencia(_ServicioActual.IDTipoAsistencia, _ServicioActual.ID);
 
             bdAsignacion.IDPlaza = bdPlaza.ID;
 
@@ -862,6 +865,8 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
         private void ActualizarRangoFechasBusqueda()
         {
             ModoAsistencia modoAsistencia = ModoAsistenciaActual;
+            // With no service at all (none in the database) the field keeps its month format.
+            if (modoAsistencia == null) return;
             // The date field is changed both in the control and in the configuration. Otherwise
             // the next LeerConfiguracion or search would use the old format.
             CampoFecha c = _ControlBusqueda.GestorClase[nCampoFecha] as PGNucleo.GestorClase.CampoFecha;
@@ -889,10 +894,12 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
             PGRangoFecha rangoHora = (PGRangoFecha)GestorPropiedades["RangoHorario"].Valor;
 
             // These defaults cover the whole day (0–1440). They are used when the mode has no time
-            // ranges, or when either end of the time range is empty.
+            // ranges, or when either end of the time range is empty. The range is checked with the
+            // mode of the searched service, whose place the dialog edits.
+            ModoAsistencia modoAsistencia = ModoAsistencia.DeTipoAsistencia(_ServicioActual.IDTipoAsistencia, _ServicioActual.ID);
             int minutoInicio = 0;
             int minutoFin = 24 * 60;
-            if (ModoAsistenciaActual.PermiteRangoHorario)
+            if (modoAsistencia.PermiteRangoHorario)
             {
                 if (rangoHora.Desde != null) minutoInicio = rangoHora.Desde.Value.Hour * 60 + rangoHora.Desde.Value.Minute;
                 if (rangoHora.Hasta != null)
@@ -911,7 +918,7 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
             {
                 // Returning false keeps the dialog open. The exception message from the attendance
                 // mode is shown as the reason.
-                ModoAsistenciaActual.ValidarRango(rangoFecha, minutoInicio, minutoFin);
+                modoAsistencia.ValidarRango(rangoFecha, minutoInicio, minutoFin);
             }
             catch (Exception ex)
             {

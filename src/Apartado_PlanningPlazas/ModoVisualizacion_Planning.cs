@@ -131,10 +131,8 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
             grid.GridStyles.Style = DataGridViewStyle.Sheet;
             grid.HideOuterBorders = true;
             _Menu.Items.Clear();
-            using (KryptonContextMenuHeading _OpcionMenu = new KryptonContextMenuHeading(Properties.Resources.FPlanningPlazas_Menp))
-            {
-                _Menu.Items.Add(_OpcionMenu);
-            }
+            KryptonContextMenuHeading _OpcionMenu = new KryptonContextMenuHeading(Properties.Resources.FPlanningPlazas_Menp);
+            _Menu.Items.Add(_OpcionMenu);
             return grid;
         }
         public override void ActualizarControl(DataTable tabla, PGConfigBuscador config)

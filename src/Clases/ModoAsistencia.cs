@@ -271,9 +271,9 @@ namespace Modulo_GestionPlazas.Clases
         public override DateTime AvanzarFecha(DateTime fechaActual, int avance)
         {
             //Primero encontramos el turno que coincide con la fecha (aunque sólo dentro de la  propia fecha, pues si es un nochero puede cambiar de dia)
-            int minD = _Turnos.Min(t => Math.Abs((t.HoraInicio * 100 + t.MinutoInicio) - (fechaActual.Hour * 100 + fechaActual.Minute)));
+            int minD = _Turnos.Min(t => Math.Abs((t.HoraInicio * 60 + t.MinutoInicio) - (fechaActual.Hour * 60 + fechaActual.Minute)));
             // On a tie in distance, FirstOrDefault keeps the earlier shift in start order.
-            PLA_TurnoServicioPlaza turnoActual = _Turnos.FirstOrDefault(t => minD == Math.Abs((t.HoraInicio * 100 + t.MinutoInicio) - (fechaActual.Hour * 100 + fechaActual.Minute)));
+            PLA_TurnoServicioPlaza turnoActual = _Turnos.FirstOrDefault(t => minD == Math.Abs((t.HoraInicio * 60 + t.MinutoInicio) - (fechaActual.Hour * 60 + fechaActual.Minute)));
             // Snaps the date to the chosen shift's start, so stepping always begins from an exact
             // shift boundary.
             fechaActual = new DateTime(fechaActual.Year, fechaActual.Month, fechaActual.Day, turnoActual.HoraInicio, turnoActual.MinutoInicio, 0);
