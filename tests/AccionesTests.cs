@@ -274,12 +274,7 @@ namespace Modulo_GestionPlazas.Tests
                     UI.Responder(g => Elegir(g, "IDPlaza", p));
                     ((GestorClase.CampoBoton)Gestor(f, "_GCPlazaDestino")["BuscarPlazas"]).Pulsar();
                 }
-                UI.Responder(m =>
-                {
-                    alAvisar?.Invoke();
-                    Assert.Contains(mensaje, UI.Textos(m));
-                    UI.Pulsar(m, "Aceptar");
-                });
+                UI.Mensaje(mensaje, alMostrarse: alAvisar);
                 UI.Pulsar(f, "BotonAceptar");
             }));
             Ejecutar<Accion_IntercambiarPlazas>(cliente);

@@ -168,11 +168,12 @@ namespace Modulo_GestionPlazas.Tests
             b.PerformClick();
         }
 
-        /// <summary>Queues the answer to a PGMessageBox: checks its text holds the given piece and presses the button.</summary>
-        public static void Mensaje(string contiene, string boton = "Aceptar")
+        /// <summary>Queues the answer to a PGMessageBox: runs alMostrarse, checks its text holds the given piece and presses the button.</summary>
+        public static void Mensaje(string contiene, string boton = "Aceptar", Action alMostrarse = null)
         {
             Responder(f =>
             {
+                alMostrarse?.Invoke();
                 Assert.Equal("PGMessageBox", f.Name);
                 if (contiene != null) Assert.Contains(contiene, Textos(f));
                 Pulsar(f, boton);
