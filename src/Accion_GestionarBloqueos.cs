@@ -14,7 +14,7 @@ namespace Modulo_GestionPlazas
     {
         public override int IDApartado
         {
-            get { return 7003; }
+            get { return (int)BD.TiposApartado.PLA_TipoServicio; }
         }
 
         public override int Posicion
@@ -81,10 +81,10 @@ namespace Modulo_GestionPlazas
                 Ventana.DC = servicio.DC;
                 Ventana.Bloqueos = true;
 
-                // Only assignments with state 3 across every seat type and seat of the current
+                // Only blocked assignments across every seat type and seat of the current
                 // service are listed, earliest FechaInicio first. The list is materialised before
                 // the dialog opens, so it does not change while editing.
-                Ventana.ListaAsignaciones = (from x in servicio.ServicioActual.PLA_TipoPlazas from y in x.PLA_Plazas from z in y.PLA_AsignacionPlazas where z.IDTipoEstadoPlaza == 3 orderby z.FechaInicio select z).ToList();
+                Ventana.ListaAsignaciones = (from x in servicio.ServicioActual.PLA_TipoPlazas from y in x.PLA_Plazas from z in y.PLA_AsignacionPlazas where z.IDTipoEstadoPlaza == (byte)PLA_TipoEstadoPlaza.EnumTipoSistema.Bloqueada orderby z.FechaInicio select z).ToList();
 
                 PGDialogoModal Dialogo = new PGDialogoModal();
 

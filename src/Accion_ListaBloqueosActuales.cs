@@ -12,7 +12,7 @@ namespace Modulo_GestionPlazas
     {
         public override int IDApartado
         {
-            get { return 7003; }
+            get { return (int)BD.TiposApartado.PLA_TipoServicio; }
         }
 
         public override int Posicion

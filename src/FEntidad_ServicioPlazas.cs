@@ -149,10 +149,10 @@ namespace Modulo_GestionPlazas
             }
             // Si el servicio es de tipo 'Por turnos', cargo los turnos.
             ServicioPlazas.ServicioActual.PLA_TurnoServicioPlazas.Clear();
-            // Shifts are kept only when the attendance type is -6. For any other type the
+            // Shifts are kept only for the shift attendance type. For any other type the
             // collection stays empty after the Clear above, so turns listed in the grid are
             // dropped from the entity.
-            if ((int)_GCInfoBasica["IDTipoAsistencia"].Valor == -6)
+            if ((int)_GCInfoBasica["IDTipoAsistencia"].Valor == (int)PLA_TipoAsistencia.EnumTipoSistema.Turnos)
                 foreach (DataGridViewRow fila in _DGVTurnos.Rows)
                     ServicioPlazas.ServicioActual.PLA_TurnoServicioPlazas.Add(fila.Tag as PLA_TurnoServicioPlaza);
         }
@@ -169,7 +169,7 @@ namespace Modulo_GestionPlazas
             if (!_GCInfoBasica.ValidarCampos())
                 return false;
             // El servicio no puede ser por turnos si no tiene turnos.
-            if ((int)_GCInfoBasica["IDTipoAsistencia"].Valor == -6 && _DGVTurnos.Rows.Count == 0)
+            if ((int)_GCInfoBasica["IDTipoAsistencia"].Valor == (int)PLA_TipoAsistencia.EnumTipoSistema.Turnos && _DGVTurnos.Rows.Count == 0)
             {
                 MostrarErrorGeneral(Properties.Resources.ApartadoServicio_ServicioPorTurnosSinTurnos);
                 Correcto = false;
@@ -254,9 +254,9 @@ namespace Modulo_GestionPlazas
                 // keeps its current visibility.
                 if (config["IDTipoAsistencia"].Valor == null)
                     return;
-                // The shifts panel is visible only for attendance type -6, the same value that
+                // The shifts panel is visible only for the shift attendance type, the same value that
                 // saving and validation test.
-                if ((int)config["IDTipoAsistencia"].Valor == -6)
+                if ((int)config["IDTipoAsistencia"].Valor == (int)PLA_TipoAsistencia.EnumTipoSistema.Turnos)
                     _PanelTurnos.Visible = true;
                 else
                     _PanelTurnos.Visible = false;

@@ -15,6 +15,7 @@ using PGNucleo.PGFContenedorCliente;
 using PAComun.GestionPlazas;
 using Modulo_GestionPlazas.Clases;
 using Modulo_GestionPlazas.Properties;
+using static BD.PLA_TipoEstadoPlaza;
 
 #endregion
 
@@ -59,9 +60,9 @@ namespace Modulo_GestionPlazas
         /// </summary>
         public PLA_AsignacionPlaza EditarAsignacion(PLA_AsignacionPlaza asignacion, BDDataContext DC)
         {
-            // State 3 is the one this class treats as a block throughout: it is the only state
+            // The blocked state is the one this class treats as a block throughout: it is the only state
             // offered for blocks and the one excluded for ordinary assignments.
-            bool esBloqueo = asignacion.PLA_TipoEstadoPlaza.ID == 3;
+            bool esBloqueo = asignacion.PLA_TipoEstadoPlaza.ID == (byte)EnumTipoSistema.Bloqueada;
 
             // The service is reached through the current place and its place type, so an
             // assignment being edited must already have a place.
@@ -249,9 +250,9 @@ namespace Modulo_GestionPlazas
                 }
 
                 if (_EsBloqueo)
-                    _Asignacion.IDTipoEstadoPlaza = 3; // Bloqueado
+                    _Asignacion.IDTipoEstadoPlaza = (byte)EnumTipoSistema.Bloqueada;
                 else
-                    _Asignacion.IDTipoEstadoPlaza = 1; // Reservado
+                    _Asignacion.IDTipoEstadoPlaza = (byte)EnumTipoSistema.Reservada;
 
                 // A new assignment starts with all seven weekdays ticked.
                 _Asignacion.Lunes = true;
@@ -608,19 +609,19 @@ namespace Modulo_GestionPlazas
 
             List<PLA_TipoEstadoPlaza> estados;
 
-            // A block can only take state 3. An ordinary assignment can take any state except 3,
-            // limited further by the service: state 2 is kept only if the service can be occupied,
-            // and state 1 only if it can be reserved.
+            // A block can only take the blocked state. An ordinary assignment can take any other
+            // state, limited further by the service: occupied is kept only if the service can be
+            // occupied, and reserved only if it can be reserved.
             if (_EsBloqueo)
-                estados = _DC.PLA_TipoEstadoPlazas.Where(x => x.ID == 3).ToList();
+                estados = _DC.PLA_TipoEstadoPlazas.Where(x => x.ID == (byte)EnumTipoSistema.Bloqueada).ToList();
             else
             {
-                estados = _DC.PLA_TipoEstadoPlazas.Where(x => x.ID != 3).ToList();
+                estados = _DC.PLA_TipoEstadoPlazas.Where(x => x.ID != (byte)EnumTipoSistema.Bloqueada).ToList();
 
                 if (!_Servicio.Ocupable)
-                    estados.RemoveAll(x => x.ID == 2);
+                    estados.RemoveAll(x => x.ID == (byte)EnumTipoSistema.Ocupada);
                 if (!_Servicio.Reservable)
-                    estados.RemoveAll(x => x.ID == 1);
+                    estados.RemoveAll(x => x.ID == (byte)EnumTipoSistema.Reservada);
             }
 
             cmbEstados.SetDataSource(estados, "Nombre", "ID");

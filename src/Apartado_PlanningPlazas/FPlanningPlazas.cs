@@ -17,6 +17,7 @@ using PAComun;
 using System.Drawing;
 using ComponentFactory.Krypton.Toolkit;
 using Modulo_GestionPlazas.Clases;
+using static BD.PLA_TipoEstadoPlaza;
 
 namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
 {
@@ -420,9 +421,8 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
             {
                 PLA_AsignacionPlaza asignacion = bd.PLA_AsignacionPlazas.FirstOrDefault(a => a.ID == (int)RowAsignacionSeleccionada["IDAsignacionPlaza"]);
 
-                // State 2 is the one the menu labels as occupation. Only reservations (state 1) of
-                // a reservable service are offered this action.
-                asignacion.IDTipoEstadoPlaza = 2;    // Ocupado
+                // Only reservations of a reservable service are offered this action.
+                asignacion.IDTipoEstadoPlaza = (byte)EnumTipoSistema.Ocupada;
                 bd.SubmitChanges();
 
                 // Refrescar
@@ -468,13 +468,13 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
             PLA_AsignacionPlaza bdAsignacion = contexto.PLA_AsignacionPlazas.FirstOrDefault(a => a.ID == (int)RowAsignacionSeleccionada["IDAsignacionPlaza"]);
 
             // Si está ocupado y es un servicio sin plazas ocupables, lo cancelamos.
-            if (bdAsignacion.IDTipoEstadoPlaza == 2 && ServicioActual.Ocupable == false)
+            if (bdAsignacion.IDTipoEstadoPlaza == (byte)EnumTipoSistema.Ocupada && ServicioActual.Ocupable == false)
             {
                 PGMessageBox.Avisar(Modulo_GestionPlazas.Properties.Resources.FPlanningPlazas_NoSePuedeAbrirLaAsignacionPorqueEstaGuardadaComoOcupacionYElServicioNoPermiteEstablecerOcupaciones, Modulo_GestionPlazas.Properties.Resources.FPlanningPlazas_EditarAsignacion);
                 return;
             }
             // Si es una reserva y el servicio no es reservable, lo cancelamos.
-            if (bdAsignacion.IDTipoEstadoPlaza == 1 && ServicioActual.Reservable == false)
+            if (bdAsignacion.IDTipoEstadoPlaza == (byte)EnumTipoSistema.Reservada && ServicioActual.Reservable == false)
             {
                 PGMessageBox.Avisar(Modulo_GestionPlazas.Properties.Resources.FPlanningPlazas_NoSePuedeAbrirLaAsignacionPorqueEstaGuardadaComoReservaYElServicioNoPermiteEstablecerReservas, Modulo_GestionPlazas.Properties.Resources.FPlanningPlazas_EditarAsignacion);
                 return;
@@ -531,11 +531,11 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
             // The default state is a block if one was asked for. Otherwise it is a reservation
             // when the service allows reservations, or an occupation if it does not.
             if (bloquear)
-                bdAsignacion.IDTipoEstadoPlaza = 3;          // Bloqueado
+                bdAsignacion.IDTipoEstadoPlaza = (byte)EnumTipoSistema.Bloqueada;
             else if (_ServicioActual.Reservable)
-                bdAsignacion.IDTipoEstadoPlaza = 1;          //Reservado
+                bdAsignacion.IDTipoEstadoPlaza = (byte)EnumTipoSistema.Reservada;
             else
-                bdAsignacion.IDTipoEstadoPlaza = 2;          //Ocupado
+                bdAsignacion.IDTipoEstadoPlaza = (byte)EnumTipoSistema.Ocupada;
 
             // Gestionar el día de la semana
             bdAsignacion.Lunes = true;
@@ -580,9 +580,9 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
             PLA_Plaza bdPlaza = bd.PLA_Plazas.FirstOrDefault(p => p.ID == bdAsignacion.IDPlaza);
             PLA_ServicioPlaza bdServicioPlaza = bdPlaza.PLA_TipoPlaza.PLA_ServicioPlaza;
             ModoAsistencia modoAsistencia = ModoAsistencia.DeTipoAsistencia(bdServicioPlaza.IDTipoAsistencia, bdServicioPlaza.ID);
-            // Type 3 marks a block. A block has no client and no assignment type, so those fields
+            // A block has no client and no assignment type, so those fields
             // are left out of the dialog.
-            bool esBloqueado = bdAsignacion.IDTipoEstadoPlaza == 3;
+            bool esBloqueado = bdAsignacion.IDTipoEstadoPlaza == (byte)EnumTipoSistema.Bloqueada;
 
             // Crear el gestor de propiedades.
             PGNucleo.GestorClase GestorPropiedades = new PGNucleo.GestorClase();
@@ -703,7 +703,7 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
                 CampoCombo cTipoEstado = new PGNucleo.GestorClase.CampoCombo(
                     Modulo_GestionPlazas.Properties.Resources.FPlanningPlazas_Tipo, "IDTipoEstadoPlaza",
                     Modulo_GestionPlazas.Properties.Resources.FPlanningPlazas_SeleccioneUnTipoDeAsignacionDeEntreLosPosibles,
-                    bd.PLA_TipoEstadoPlazas.Where(t => t.ID != 3 && (_ServicioActual.Reservable || t.ID != 1) && (_ServicioActual.Ocupable || t.ID != 2)).ToList(),
+                    bd.PLA_TipoEstadoPlazas.Where(t => t.ID != (byte)EnumTipoSistema.Bloqueada && (_ServicioActual.Reservable || t.ID != (byte)EnumTipoSistema.Reservada) && (_ServicioActual.Ocupable || t.ID != (byte)EnumTipoSistema.Ocupada)).ToList(),
                     "Nombre", "ID", true);
 
                 cTipoEstado.Obligatorio = true;
@@ -1094,7 +1094,7 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
                 grupoMenus.Items.Add(mEliminar);
 
                 // The state column holds a byte, so it is unboxed as byte.
-                if ((byte)RowAsignacionSeleccionada["IDTipoEstadoPlaza"] == 1 && _ServicioActual.Reservable)
+                if ((byte)RowAsignacionSeleccionada["IDTipoEstadoPlaza"] == (byte)EnumTipoSistema.Reservada && _ServicioActual.Reservable)
                 {
                     using (KryptonContextMenuSeparator grupo3 = new KryptonContextMenuSeparator()) grupoMenus.Items.Add(grupo3);
 

@@ -457,10 +457,10 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
             if (cell.Tag == null) return;
             if (!(cell.Tag is DataRow)) return;
 
-            byte estado = (byte)(cell.Tag as DataRow)["IDTipoEstadoPlaza"];
+            EnumTipoSistema estado = (EnumTipoSistema)(byte)(cell.Tag as DataRow)["IDTipoEstadoPlaza"];
             // Each state value gets the plain or marked colour of the matching field. Any other
             // value keeps the cell's previous back colour.
-            if (estado == 3)
+            if (estado == EnumTipoSistema.Bloqueada)
             {
                 if (marcar)
                 {
@@ -471,7 +471,7 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
                     cell.Style.BackColor = _ColorBloqueada;
                 }
             }
-            if (estado == 1)
+            if (estado == EnumTipoSistema.Reservada)
             {
                 if (marcar)
                 {
@@ -482,7 +482,7 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
                     cell.Style.BackColor = _ColorReservada;
                 }
             }
-            if (estado == 2)
+            if (estado == EnumTipoSistema.Ocupada)
             {
                 if (marcar)
                 {
