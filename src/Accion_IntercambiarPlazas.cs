@@ -204,13 +204,13 @@ namespace Modulo_GestionPlazas
                                         PlazaTrue_Virginal.PLA_TipoPlaza = cfgIntPlzs.AsignacionDestino.PLA_Plaza.PLA_TipoPlaza;
                                         PlazaTrue_Virginal.Nombre = "";
 
-                                        PLA_Plaza PlazaOriginal = cfgIntPlzs.PlazaDestino;
+                                        PLA_Plaza PlazaDestino = cfgIntPlzs.PlazaDestino;
                                         PLA_Plaza PlazaOrigen = ASIG.PLA_Plaza;
 
                                         cfgIntPlzs.AsignacionDestino.PLA_Plaza = PlazaTrue_Virginal;
                                         ent.DC.SubmitChanges();
 
-                                        ASIG.PLA_Plaza = PlazaOriginal;
+                                        ASIG.PLA_Plaza = PlazaDestino;
                                         cfgIntPlzs.AsignacionDestino.PLA_Plaza = PlazaOrigen;
 
                                         PlazaTrue_Virginal.EliminarDeBD(ent.DC);

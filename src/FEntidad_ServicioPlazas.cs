@@ -582,9 +582,9 @@ namespace Modulo_GestionPlazas
         {
             if (_DGVPlazas.CurrentRow == null)
                 return;
-            PLA_Plaza tipo = _DGVPlazas.CurrentRow.Tag as PLA_Plaza;
+            PLA_Plaza plaza = _DGVPlazas.CurrentRow.Tag as PLA_Plaza;
             // A place in use gets its own warning before the same removal.
-            if (tipo.EstaEnUso())
+            if (plaza.EstaEnUso())
             {
                 if (!PGMessageBox.Preguntar(Properties.Resources.FEntidad_ServicioPlazas_PreguntarEliminarPlazaConInformacionAsociada, Properties.Resources.ModuloPlazas_ModuloNombre))
                     return;
@@ -597,7 +597,7 @@ namespace Modulo_GestionPlazas
             // As with types, the row is removed only after EliminarDeBD returns without error.
             try
             {
-                tipo.EliminarDeBD(ServicioPlazas.DC);
+                plaza.EliminarDeBD(ServicioPlazas.DC);
                 _DGVPlazas.Rows.Remove(_DGVPlazas.CurrentRow);
             }
             catch (Exception E)

@@ -280,15 +280,15 @@ namespace Modulo_GestionPlazas
             gestor.Configuracion.Add(rangoFecha);
             rangoFecha.Valor = new PGRangoFecha(_Asignacion.FechaInicio, _Asignacion.FechaFin);
 
-            var rangoHorasDesde = new GestorClase.CampoRangoFecha(Resources.ApartadoServicio_RangoHoras, "RangoHorario", Resources.ApartadoServicio_RangoHoras_Desc, false);
-            rangoHorasDesde.FormatoDateTime = PGFormatoFecha.dtpHora;
+            var rangoHorario = new GestorClase.CampoRangoFecha(Resources.ApartadoServicio_RangoHoras, "RangoHorario", Resources.ApartadoServicio_RangoHoras_Desc, false);
+            rangoHorario.FormatoDateTime = PGFormatoFecha.dtpHora;
             // The check that would turn the hour range on and off stays hidden.
-            rangoHorasDesde.MostrarCheck = false;  // Desdoblar horario no está implementado todavía
-            rangoHorasDesde.EnColumna = false;
+            rangoHorario.MostrarCheck = false;  // Desdoblar horario no está implementado todavía
+            rangoHorario.EnColumna = false;
 
-            rangoHorasDesde.Visible = modo.PermiteRangoHorario;
-            gestor.Configuracion.Add(rangoHorasDesde);
-            rangoHorasDesde.Valor = modo.CrearRangoHorario(_Asignacion.MinutoInicio, _Asignacion.MinutoFin);
+            rangoHorario.Visible = modo.PermiteRangoHorario;
+            gestor.Configuracion.Add(rangoHorario);
+            rangoHorario.Valor = modo.CrearRangoHorario(_Asignacion.MinutoInicio, _Asignacion.MinutoFin);
 
             var cmbTurnos = new GestorClase.CampoCombo(Resources.ApartadoServicio_Turno, "IDTurno", Resources.ApartadoServicio_Turno_Desc, _Servicio.PLA_TurnoServicioPlazas.ToList(), "Nombre", "ID", false);
             gestor.Configuracion.Add(cmbTurnos);
@@ -298,7 +298,7 @@ namespace Modulo_GestionPlazas
             // current shift is chosen from the stored start minute.
             if (modo is ModoAsistencia_Turnos)
             {
-                rangoHorasDesde.Visible = false;
+                rangoHorario.Visible = false;
 
                 cmbTurnos.Visible = true;
 
@@ -331,16 +331,16 @@ namespace Modulo_GestionPlazas
             var chxDias = new GestorClase.CampoComboCheck(Resources.ApartadoServicio_DiasAplica, "DiasSemana", Resources.ApartadoServicio_DiasAplica_Desc, checksDiasSemana, "Texto", "Valor", false);
             gestor.Configuracion.Add(chxDias);
 
-            var checHasta = new List<object>();
-            if (_Asignacion.Lunes) checHasta.Add(1);
-            if (_Asignacion.Martes) checHasta.Add(2);
-            if (_Asignacion.Miercoles) checHasta.Add(3);
-            if (_Asignacion.Jueves) checHasta.Add(4);
-            if (_Asignacion.Viernes) checHasta.Add(5);
-            if (_Asignacion.Sabado) checHasta.Add(6);
-            if (_Asignacion.Domingo) checHasta.Add(7);
+            var diasMarcados = new List<object>();
+            if (_Asignacion.Lunes) diasMarcados.Add(1);
+            if (_Asignacion.Martes) diasMarcados.Add(2);
+            if (_Asignacion.Miercoles) diasMarcados.Add(3);
+            if (_Asignacion.Jueves) diasMarcados.Add(4);
+            if (_Asignacion.Viernes) diasMarcados.Add(5);
+            if (_Asignacion.Sabado) diasMarcados.Add(6);
+            if (_Asignacion.Domingo) diasMarcados.Add(7);
 
-            chxDias.Valores = checHasta;
+            chxDias.Valores = diasMarcados;
             // Crear dialogo            
             var dialogo = new PGDialogoModal();
 
@@ -518,7 +518,7 @@ namespace Modulo_GestionPlazas
             }
 
             // Crear dialogo
-            var gestor = new PGDialogoModal();
+            var dialogo = new PGDialogoModal();
             string titulo;
             string subtitulo;
 
@@ -534,10 +534,10 @@ namespace Modulo_GestionPlazas
                 subtitulo = Resources.ModuloPlazas_SeleccionPlaza_Desc;
 
 
-            gestor.OnSiguiente += dialogoPlazas_OnSiguiente;
-            gestor.Mostrar(titulo, subtitulo, panel, PGDialogoModal.TModo.Todos);
-            var resultado = gestor.BotonPulsado;
-            gestor.Dispose();
+            dialogo.OnSiguiente += dialogoPlazas_OnSiguiente;
+            dialogo.Mostrar(titulo, subtitulo, panel, PGDialogoModal.TModo.Todos);
+            var resultado = dialogo.BotonPulsado;
+            dialogo.Dispose();
 
             return resultado;
         }
