@@ -85,10 +85,8 @@ namespace Modulo_GestionPlazas
                 }
 
                 /* 4. Mostrar el diálogo de intercambio. */
-                FIntercambioPlazas cfgIntPlzs;
-                PGDialogoModal dct;
-                cfgIntPlzs = new FIntercambioPlazas { AsignacionOrigen = ASIG, DC = ent.DC };
-                dct = new PGDialogoModal();
+                FIntercambioPlazas cfgIntPlzs = new FIntercambioPlazas { AsignacionOrigen = ASIG, DC = ent.DC };
+                PGDialogoModal dct = new PGDialogoModal();
                 // The handler runs the form's validation so the dialog only closes on valid data.
                 dct.OnAceptar += new PGDialogoModal.Delegate_General(GestionAsignacion_OnAceptar);
                 if (dct.Mostrar(Properties.Resources.ModuloPlazas_AccionIntercambioPlazas, Properties.Resources.ModuloPlazas_AccionIntercambioPlazas_Desc, cfgIntPlzs))

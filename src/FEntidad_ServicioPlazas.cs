@@ -736,10 +736,9 @@ namespace Modulo_GestionPlazas
             control["Descripcion"].Obligatorio = false;
 
             // Primero elimino el campo generado por defecto.
-            GestorClase.Campo campoTemp = control["IDTipoPlaza"];
             // The generated IDTipoPlaza field is replaced by a read-only combo over this service's
             // types, so the type shows by name and cannot be changed here.
-            control.Configuracion.Remove(campoTemp);
+            control.Configuracion.Remove(control["IDTipoPlaza"]);
 
             // Creo un campo nuevo del tipo requerido.
             GestorClase.CampoCombo campoTipo = new GestorClase.CampoCombo() {

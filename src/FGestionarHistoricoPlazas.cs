@@ -86,7 +86,7 @@ namespace Modulo_GestionPlazas
 			drow.Cells[FechaInicio.Name].Value = asign.FechaInicio;
 			drow.Cells[FechaFin.Name].Value = asign.FechaFin;
 
-			PLA_ServicioPlaza servicio = asign.PLA_Plaza.PLA_TipoPlaza.PLA_ServicioPlaza as PLA_ServicioPlaza;
+			PLA_ServicioPlaza servicio = asign.PLA_Plaza.PLA_TipoPlaza.PLA_ServicioPlaza;
 
 			PGTextoCompuesto info = new PGTextoCompuesto();
 			info.Titulo = Resources.ModuloPlazas_Plaza + ": " + asign.PLA_Plaza.Nombre;

@@ -390,7 +390,7 @@ namespace Modulo_GestionPlazas
 
             // Without shifts or an hour range, the assignment covers the whole day, from minute 0
             // up to minute 1440 (24 × 60).
-            _Asignacion.MinutoInicio = 0000;
+            _Asignacion.MinutoInicio = 0;
             _Asignacion.MinutoFin = 1440;
 
             if (modo is ModoAsistencia_Turnos)
@@ -502,7 +502,7 @@ namespace Modulo_GestionPlazas
             dgvPlazas.Columns.Add(columnaTipoPlaza);
 
             // Buscar plazas compatibles
-            var plazas = _DC.PLA_BuscarPlazasCompatible(_Servicio.ID,null,_Asignacion.FechaInicio, _Asignacion.FechaFin, _Asignacion.MinutoInicio, _Asignacion.MinutoFin, _Asignacion.Lunes, _Asignacion.Martes, _Asignacion.Miercoles, _Asignacion.Jueves, _Asignacion.Viernes, _Asignacion.Sabado, _Asignacion.Domingo).Select(x=>(Int32)x.ID).ToList();            
+            var plazas = _DC.PLA_BuscarPlazasCompatible(_Servicio.ID,null,_Asignacion.FechaInicio, _Asignacion.FechaFin, _Asignacion.MinutoInicio, _Asignacion.MinutoFin, _Asignacion.Lunes, _Asignacion.Martes, _Asignacion.Miercoles, _Asignacion.Jueves, _Asignacion.Viernes, _Asignacion.Sabado, _Asignacion.Domingo).Select(x=>x.ID).ToList();            
 
             // An assignment being edited may no longer fit its own slot. Its current place is then
             // added first, so the user can still keep it.

@@ -101,9 +101,7 @@ namespace Modulo_GestionPlazas
                 vista.Nombre = Properties.Resources.ModuloPlazas_VistaPlazas;
                 vista.Descripcion = Properties.Resources.ModuloPlazas_VistaPlazas_Desc;
                 vista.ID = 7002;
-                // The doubled assignment to ConfigBuscador only stores the one value returned by
-                // BuscadorPlazasVista.
-                vista.ConfigBuscador = vista.ConfigBuscador = BuscadoresPlazas.BuscadorPlazasVista(vista.Nombre, vista.Descripcion);
+                vista.ConfigBuscador = BuscadoresPlazas.BuscadorPlazasVista(vista.Nombre, vista.Descripcion);
                 vistasInforme.Add(vista);
 
                 // Vista ocupación plazas
@@ -113,7 +111,7 @@ namespace Modulo_GestionPlazas
                 // This view ID 7003 matches the service-to-place screen's ID; the two sit in
                 // separate lists, so any lookup by ID must stay within its own list.
                 vista.ID = 7003;
-                vista.ConfigBuscador = vista.ConfigBuscador = BuscadoresPlazas.BuscadorVistaOcupaciónPlazas(vista.Nombre, vista.Descripcion);
+                vista.ConfigBuscador = BuscadoresPlazas.BuscadorVistaOcupaciónPlazas(vista.Nombre, vista.Descripcion);
                 vistasInforme.Add(vista);
 
                 return vistasInforme;

@@ -949,8 +949,7 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
             // Actualizar la información del botón.
             using (BDDataContext bd = new BDDataContext())
             {
-                string cadena = bd.PAC_Personas.FirstOrDefault(p => p.ID == idCliente).NombreCompleto;
-                campo.TextoBoton = cadena;  
+                campo.TextoBoton = bd.PAC_Personas.FirstOrDefault(p => p.ID == idCliente).NombreCompleto;
                 campo.Valor = idCliente;
             }
         }

@@ -155,7 +155,6 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
                 List<PLA_Plaza> plazas = bd.PLA_Plazas.Where(p => p.PLA_TipoPlaza.IDServicioPlaza == idServicioPlaza).OrderBy(p => p.Nombre).ToList();                
 
                 //Calculamos las columnas a mostrar                
-                int tipoAsistencia = sp.IDTipoAsistencia;
                 ModoAsistencia modoAsistencia = ModoAsistencia.DeTipoAsistencia(sp.IDTipoAsistencia, sp.ID);                
                 // FechaInicio from the config must hold a DateTime. It only picks which interval
                 // is shown, not the first column.
@@ -571,7 +570,7 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
             }
             // With no match, the current cell moves to the first cell. This raises
             // SelectionChanged, which updates _AsignacionSeleccionada from that cell.
-            if (!seleccionado && Grid.Rows.Count > 0 && Grid.Rows.Count > 0)
+            if (!seleccionado && Grid.Rows.Count > 0)
             {
                 Grid.CurrentCell = Grid.Rows[0].Cells[0];
             }
