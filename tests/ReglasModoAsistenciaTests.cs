@@ -64,8 +64,8 @@ namespace Modulo_GestionPlazas.Tests
             { "fin", R.Plazas_IntervaloNoValidoLaFechaDeFinDebeSerMayorQueLaFechaDeInicio },
             { "modo", R.Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionado },
             { "60", R.Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarsePorHorasCompletas },
-            { "30", R.Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarseEnMpltiplosDeMediaHora },
-            { "15", R.Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarseEnMpltiplosDeQuinceMinutos },
+            { "30", R.Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarseEnMultiplosDeMediaHora },
+            { "15", R.Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarseEnMultiplosDeQuinceMinutos },
         };
 
         /// <summary>A range needs a start, an end not before it (same day at an earlier hour is fine), and the mode's own grain.</summary>

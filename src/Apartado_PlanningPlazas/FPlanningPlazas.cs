@@ -355,7 +355,7 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
             //Validar buscador
             if (!_ControlBusqueda.GestorClase.ValidarCampos())
             {
-                PGMessageBox.Error(Modulo_GestionPlazas.Properties.Resources.FPlanningPlazas_LaConfiguracionDeBpsquedaNoEsValidaDebeSeleccionarUnServicio, Modulo_GestionPlazas.Properties.Resources.FPlanningPlazas_ConfiguracionDeBpsquedaNoValida);
+                PGMessageBox.Error(Modulo_GestionPlazas.Properties.Resources.FPlanningPlazas_LaConfiguracionDeBusquedaNoEsValidaDebeSeleccionarUnServicio, Modulo_GestionPlazas.Properties.Resources.FPlanningPlazas_ConfiguracionDeBusquedaNoValida);
                 return;
             }
 

@@ -131,7 +131,7 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
             grid.GridStyles.Style = DataGridViewStyle.Sheet;
             grid.HideOuterBorders = true;
             _Menu.Items.Clear();
-            KryptonContextMenuHeading _OpcionMenu = new KryptonContextMenuHeading(Properties.Resources.FPlanningPlazas_Menp);
+            KryptonContextMenuHeading _OpcionMenu = new KryptonContextMenuHeading(Properties.Resources.FPlanningPlazas_Menu);
             _Menu.Items.Add(_OpcionMenu);
             return grid;
         }

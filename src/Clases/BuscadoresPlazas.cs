@@ -122,7 +122,7 @@ namespace Modulo_GestionPlazas.Clases
             config.CamposResultado.Add(new PGCampoResultado("PeriodosAsignables", Recursos.BuscadoresPlazas_PeriodosAsignables));
             config.CamposResultado.Add(new PGCampoResultado("PeriodosOcupados", Recursos.BuscadoresPlazas_PeriodosOcupados));
             config.CamposResultado.Add(new PGCampoResultado("Ocupacion", Recursos.BuscadoresPlazas_Ocupacion));
-            config.CamposBusqueda.Add(new PGCampoBusqueda_Fecha { Campo = "FechaInicio", Titulo = Recursos.ModuloPlazas_FechaInicio, TextoAyuda = Recursos.BuscadoresPlazas_IntroduzcaLaFechaDeInicioDelIntervaloDeFechasParaRealizarLaBpsqueda, Valor = mes, Obligatorio = true });
+            config.CamposBusqueda.Add(new PGCampoBusqueda_Fecha { Campo = "FechaInicio", Titulo = Recursos.ModuloPlazas_FechaInicio, TextoAyuda = Recursos.BuscadoresPlazas_IntroduzcaLaFechaDeInicioDelIntervaloDeFechasParaRealizarLaBusqueda, Valor = mes, Obligatorio = true });
             config.CamposBusqueda.Add(new PGCampoBusqueda_Fecha { Campo = "FechaFin", Titulo = Recursos.ModuloPlazas_FechaFin, TextoAyuda = Recursos.BuscadoresPlazas_IntroduzcaLaFechaDeFinDelIntervalo, Valor = mes.AddMonths(1).AddDays(-1), Obligatorio = true });
             config.CamposBusqueda.Add(Lista("IDServicioPlaza", Recursos.FPlanningPlazas_Servicio, typeof(PLA_ServicioPlaza), Recursos.ModuloPlazas_ServicioPlaza_Desc));
             config.CamposBusqueda.Add(Lista("IDTipoPlaza", Recursos.ApartadoServicio_TipoPlaza, typeof(PLA_TipoPlaza), Recursos.Entidad_ServicioPlazas_SeleccioneLosTiposDePlazaQueDeseaMostrar));

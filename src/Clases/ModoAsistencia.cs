@@ -184,7 +184,7 @@ namespace Modulo_GestionPlazas.Clases
         protected override void ValidarIntervalo(DateTime fecha, int minutoInicial, int minutoFinal)
         {
             if (minutoInicial % 30 != 0 || minutoFinal % 30 != 0)
-                throw new Exception(Properties.Resources.Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarseEnMpltiplosDeMediaHora);
+                throw new Exception(Properties.Resources.Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarseEnMultiplosDeMediaHora);
         }
     }
 
@@ -216,7 +216,7 @@ namespace Modulo_GestionPlazas.Clases
         protected override void ValidarIntervalo(DateTime fecha, int minutoInicial, int minutoFinal)
         {
             if (minutoInicial % 15 != 0 || minutoFinal % 15 != 0)
-                throw new Exception(Properties.Resources.Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarseEnMpltiplosDeQuinceMinutos);
+                throw new Exception(Properties.Resources.Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarseEnMultiplosDeQuinceMinutos);
         }
     }
     class ModoAsistencia_Turnos : ModoAsistencia

@@ -647,9 +647,9 @@ namespace Modulo_GestionPlazas.Properties {
             }
         }
         
-        internal static string BuscadoresPlazas_IntroduzcaLaFechaDeInicioDelIntervaloDeFechasParaRealizarLaBpsqueda {
+        internal static string BuscadoresPlazas_IntroduzcaLaFechaDeInicioDelIntervaloDeFechasParaRealizarLaBusqueda {
             get {
-                return ResourceManager.GetString("BuscadoresPlazas_IntroduzcaLaFechaDeInicioDelIntervaloDeFechasParaRealizarLaBpsqueda", resourceCulture);
+                return ResourceManager.GetString("BuscadoresPlazas_IntroduzcaLaFechaDeInicioDelIntervaloDeFechasParaRealizarLaBusqueda", resourceCulture);
             }
         }
         
@@ -953,9 +953,9 @@ namespace Modulo_GestionPlazas.Properties {
             }
         }
         
-        internal static string FPlanningPlazas_ConfiguracionDeBpsquedaNoValida {
+        internal static string FPlanningPlazas_ConfiguracionDeBusquedaNoValida {
             get {
-                return ResourceManager.GetString("FPlanningPlazas_ConfiguracionDeBpsquedaNoValida", resourceCulture);
+                return ResourceManager.GetString("FPlanningPlazas_ConfiguracionDeBusquedaNoValida", resourceCulture);
             }
         }
         
@@ -1103,9 +1103,9 @@ namespace Modulo_GestionPlazas.Properties {
             }
         }
         
-        internal static string FPlanningPlazas_LaConfiguracionDeBpsquedaNoEsValidaDebeSeleccionarUnServicio {
+        internal static string FPlanningPlazas_LaConfiguracionDeBusquedaNoEsValidaDebeSeleccionarUnServicio {
             get {
-                return ResourceManager.GetString("FPlanningPlazas_LaConfiguracionDeBpsquedaNoEsValidaDebeSeleccionarUnServicio", resourceCulture);
+                return ResourceManager.GetString("FPlanningPlazas_LaConfiguracionDeBusquedaNoEsValidaDebeSeleccionarUnServicio", resourceCulture);
             }
         }
         
@@ -1139,9 +1139,9 @@ namespace Modulo_GestionPlazas.Properties {
             }
         }
         
-        internal static string FPlanningPlazas_Menp {
+        internal static string FPlanningPlazas_Menu {
             get {
-                return ResourceManager.GetString("FPlanningPlazas_Menp", resourceCulture);
+                return ResourceManager.GetString("FPlanningPlazas_Menu", resourceCulture);
             }
         }
         
@@ -1961,15 +1961,15 @@ namespace Modulo_GestionPlazas.Properties {
             }
         }
         
-        internal static string Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarseEnMpltiplosDeMediaHora {
+        internal static string Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarseEnMultiplosDeMediaHora {
             get {
-                return ResourceManager.GetString("Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarseEnMpltiplosDeMediaHora", resourceCulture);
+                return ResourceManager.GetString("Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarseEnMultiplosDeMediaHora", resourceCulture);
             }
         }
         
-        internal static string Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarseEnMpltiplosDeQuinceMinutos {
+        internal static string Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarseEnMultiplosDeQuinceMinutos {
             get {
-                return ResourceManager.GetString("Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarseEnMpltiplosDeQuinceMinutos", resourceCulture);
+                return ResourceManager.GetString("Plazas_ElRangoHorarioOIntervaloDeFechasSeleccionadosNoEsCompatibleConElTipoDeAsistenciaDelServicioSeleccionadoElRangoHorarioDebeSeleccionarseEnMultiplosDeQuinceMinutos", resourceCulture);
             }
         }
         
