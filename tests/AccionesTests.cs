@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Modulo_GestionPlazas.Tests
 {
-    /// <summary>Jobs 4 to 8: the place actions, run from the host's container on rows made here.</summary>
+    /// <summary>The place actions, run from the host's container on rows made here.</summary>
     public class AccionesTests
     {
         static readonly DateTime Hoy = DateTime.Today;

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Modulo_GestionPlazas.Tests
 {
-    /// <summary>Jobs 9 to 16: the reports of the actions and the report views, in the host's report viewer.</summary>
+    /// <summary>The reports of the actions and the report views, in the host's report viewer.</summary>
     public class InformesTests
     {
         const int Reservada = 1, Ocupada = 2, Bloqueada = 3;
@@ -124,7 +124,7 @@ namespace Modulo_GestionPlazas.Tests
             }
         }
 
-        /// <summary>Job 9: the client's reserved/occupied rows not ended (future ones too), no start-date field.</summary>
+        /// <summary>The client's reserved/occupied rows not ended (future ones too), no start-date field.</summary>
         [Fact]
         public void AsignacionesActualesSinFechaInicio()
         {
@@ -136,7 +136,7 @@ namespace Modulo_GestionPlazas.Tests
             Assert.Equal(new[] { d.Ocupada, d.Reserva, d.Futura }, IDs(filas, "IDAsignacionPlaza"));
         }
 
-        /// <summary>Job 10: all the client's reserved/occupied rows, ended ones too.</summary>
+        /// <summary>All the client's reserved/occupied rows, ended ones too.</summary>
         [Fact]
         public void HistoricoAsignaciones()
         {
@@ -145,7 +145,7 @@ namespace Modulo_GestionPlazas.Tests
             Assert.Equal(new[] { d.Terminada, d.Ocupada, d.Reserva, d.Futura }, IDs(filas, "IDAsignacionPlaza"));
         }
 
-        /// <summary>Job 11: only the occupation in force today.</summary>
+        /// <summary>Only the occupation in force today.</summary>
         [Fact]
         public void MiHabitacion()
         {
@@ -155,7 +155,7 @@ namespace Modulo_GestionPlazas.Tests
             Assert.Equal("A", filas[0]["Plaza"]);
         }
 
-        /// <summary>Job 12: the service's blocks not ended (future ones too).</summary>
+        /// <summary>The service's blocks not ended (future ones too).</summary>
         [Fact]
         public void BloqueosActuales()
         {
@@ -166,7 +166,7 @@ namespace Modulo_GestionPlazas.Tests
             Assert.Equal(new[] { actual, futuro }, IDs(filas, "IDAsignacionPlaza"));
         }
 
-        /// <summary>Job 13: the service's ended blocks.</summary>
+        /// <summary>The service's ended blocks.</summary>
         [Fact]
         public void HistoricoBloqueos()
         {
@@ -177,7 +177,7 @@ namespace Modulo_GestionPlazas.Tests
             Assert.Equal(new[] { d.Bloqueo }, IDs(filas, "IDAsignacionPlaza"));
         }
 
-        /// <summary>Job 14: every reserved/occupied row of the client searched for.</summary>
+        /// <summary>Every reserved/occupied row of the client searched for.</summary>
         [Fact]
         public void VistaAsignaciones()
         {
@@ -186,7 +186,7 @@ namespace Modulo_GestionPlazas.Tests
             Assert.Equal(new[] { d.Terminada, d.Ocupada, d.Reserva, d.Futura }, IDs(filas, "IDAsignacionPlaza"));
         }
 
-        /// <summary>Job 15: the chosen service's places, with who holds them today and whether occupied.</summary>
+        /// <summary>The chosen service's places, with who holds them today and whether occupied.</summary>
         [Fact]
         public void VistaPlazas()
         {
@@ -198,7 +198,7 @@ namespace Modulo_GestionPlazas.Tests
                 filas.Select(r => r["Plaza"] + "|" + r["Cliente"] + "|" + r["Ocupada"]));
         }
 
-        /// <summary>Job 16: per place, assignable days (blocked ones out), days taken and the percentage, in the dates given.</summary>
+        /// <summary>Per place, assignable days (blocked ones out), days taken and the percentage, in the dates given.</summary>
         [Fact]
         public void VistaOcupacionPlazas()
         {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Modulo_GestionPlazas.Tests
 {
-    /// <summary>Job 1: the module in the host.</summary>
+    /// <summary>The module in the host.</summary>
     public class ModuloTests
     {
         [Fact]

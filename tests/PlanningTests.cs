@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Modulo_GestionPlazas.Tests
 {
-    /// <summary>Job 2: the planning screen (apartado 7004) opened from the host's container, on rows made here.</summary>
+    /// <summary>The planning screen (apartado 7004) opened from the host's container, on rows made here.</summary>
     public class PlanningTests
     {
         static readonly DateTime Marzo = new DateTime(2026, 3, 1);

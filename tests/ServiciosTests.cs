@@ -12,7 +12,7 @@ using R = Modulo_GestionPlazas.Properties.Resources;
 
 namespace Modulo_GestionPlazas.Tests
 {
-    /// <summary>Job 3: the services screen (apartado 7003) in the host, each item through its toolbar, panels and dialogs.</summary>
+    /// <summary>The services screen (apartado 7003) in the host, each item through its toolbar, panels and dialogs.</summary>
     public class ServiciosTests
     {
         public ServiciosTests() { BaseDatos.Preparar(); }
