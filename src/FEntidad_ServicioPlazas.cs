@@ -254,8 +254,8 @@ namespace Modulo_GestionPlazas
                 // keeps its current visibility.
                 if (config["IDTipoAsistencia"].Valor == null)
                     return;
-                // The shifts panel is visible only for the shift attendance type, the same value that
-                // saving and validation test.
+                // The shifts panel is visible only for the shift attendance type, the same value
+                // that saving and validation test.
                 if ((int)config["IDTipoAsistencia"].Valor == (int)PLA_TipoAsistencia.EnumTipoSistema.Turnos)
                     _PanelTurnos.Visible = true;
                 else

@@ -60,8 +60,8 @@ namespace Modulo_GestionPlazas
         /// </summary>
         public PLA_AsignacionPlaza EditarAsignacion(PLA_AsignacionPlaza asignacion, BDDataContext DC)
         {
-            // The blocked state is the one this class treats as a block throughout: it is the only state
-            // offered for blocks and the one excluded for ordinary assignments.
+            // The blocked state is the one this class treats as a block throughout: it is the only
+            // state offered for blocks and the one excluded for ordinary assignments.
             bool esBloqueo = asignacion.PLA_TipoEstadoPlaza.ID == (byte)EnumTipoSistema.Bloqueada;
 
             // The service is reached through the current place and its place type, so an

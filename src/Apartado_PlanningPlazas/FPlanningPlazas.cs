@@ -580,8 +580,8 @@ namespace Modulo_GestionPlazas.Apartado_PlanningPlazas
             PLA_Plaza bdPlaza = bd.PLA_Plazas.FirstOrDefault(p => p.ID == bdAsignacion.IDPlaza);
             PLA_ServicioPlaza bdServicioPlaza = bdPlaza.PLA_TipoPlaza.PLA_ServicioPlaza;
             ModoAsistencia modoAsistencia = ModoAsistencia.DeTipoAsistencia(bdServicioPlaza.IDTipoAsistencia, bdServicioPlaza.ID);
-            // A block has no client and no assignment type, so those fields
-            // are left out of the dialog.
+            // A block has no client and no assignment type, so those fields are left out of the
+            // dialog.
             bool esBloqueado = bdAsignacion.IDTipoEstadoPlaza == (byte)EnumTipoSistema.Bloqueada;
 
             // Crear el gestor de propiedades.
